@@ -21,6 +21,18 @@ namespace Melsarex
         TEAMSHARE_BUTTON_MAX = 1 << 10
     }
 
+    /// <summary>
+    /// The screen edges across which a cursor warps to the other screen of a Plus session.
+    /// </summary>
+    public enum TEAMSHARE_WARP_TYPE
+    {
+        TEAMSHARE_WARP_NONE,
+        TEAMSHARE_WARP_HORIZONTAL,
+        TEAMSHARE_WARP_VERTICAL
+    }
+
+    public delegate void ClickedEventHandler(object sender, System.EventArgs e);
+
     public enum TEAMSHARE_KEY_STATE
     {
         TEAMSHARE_KEY_MIN,
