@@ -1,24 +1,12 @@
-using System;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using Melsarex;
 using melsarex.teamplayer3;
 using melsarex.teamplayer3.Settings;
 using Xunit;
 
-public class LocalPlusTests : IDisposable
+public class LocalPlusTests
 {
-    /// <summary>
-    /// The program opens one main window, whose handler the shared wrapper keeps. The tests open
-    /// several, so each test's closed window is unsubscribed after it.
-    /// </summary>
-    public void Dispose()
-    {
-        typeof(TeamShareWrapper).GetField("ConnectionTested", BindingFlags.NonPublic | BindingFlags.Instance)
-            .SetValue(TeamShareWrapper.GetInstance(), null);
-    }
-
     /// <summary>
     /// Opens the main window on the given tab (0 Local, 1 Plus) with the server stored.
     /// </summary>
@@ -78,6 +66,12 @@ public class LocalPlusTests : IDisposable
             UI.Click(window, "btnStartStopClient");
             Assert.True(UI.WaitFor(() => Status(window) == "Ready to start"));
             Assert.True(UI.Find<Button>(window, "btnStartStopClient").Enabled);
+
+            // OK in the network settings may change the server, so it must be tested again.
+            UI.WhenShown<ClientSettingsForm>(form => UI.Click(form, "btnOK"));
+            UI.Click(window, "btnPreferences");
+            Assert.Equal("Please test connection", Status(window));
+            Assert.False(TeamShareWrapper.GetInstance().IsValidConnection);
         }
     }
 

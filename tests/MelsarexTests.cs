@@ -18,6 +18,18 @@ public class MelsarexTests
     }
 
     [Fact]
+    public void LoggerWritesToTheFileOnceItIsSet()
+    {
+        string path = Path.GetTempFileName();
+        Logger.FileOut = path;
+        Logger.Log("first line");
+        using (StreamReader reader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+        {
+            Assert.Contains("first line", reader.ReadToEnd());
+        }
+    }
+
+    [Fact]
     public void SetButtonStatusReportsOnlyChangesWithinTheArray()
     {
         TeamShareUser user = new TeamShareUser();

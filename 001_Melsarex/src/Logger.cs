@@ -23,11 +23,15 @@ namespace Melsarex
             }
             set
             {
-                // The writer is only reopened when one is already open and the name differs.
-                if (file != null && value != file_out)
+                // The writer is opened on the first set, and reopened when the name differs.
+                if (file == null || value != file_out)
                 {
-                    file.Close();
+                    if (file != null)
+                    {
+                        file.Close();
+                    }
                     file = new StreamWriter(value);
+                    file.AutoFlush = true;
                 }
                 file_out = value;
             }

@@ -79,6 +79,10 @@ namespace melsarex.teamplayer3
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                TeamShareWrapper.GetInstance().ConnectionTested -= new TeamShareWrapper.ConnectionTestHandler(tswrapper_ConnectionTested);
+            }
             base.Dispose(disposing);
         }
 
@@ -448,8 +452,8 @@ namespace melsarex.teamplayer3
             TeamShareWrapper tswrapper = TeamShareWrapper.GetInstance();
             if (tswrapper.IsValidConnection)
             {
-                // The UI shows Stop before the wrapper's StartClient call returns, whatever that
-                // call returns.
+                // The UI shows Stop before the wrapper's StartClient call returns. The click handler
+                // goes back to Start when that call returns 0.
                 SetClientConnectButtonMode(ConnectButtonMode.MODE_DISCONNECT);
                 return tswrapper.StartClient(clientproperties.ServerName,
                                               clientproperties.Port,
@@ -484,10 +488,12 @@ namespace melsarex.teamplayer3
                         ClientSettingsForm.TAB_NETWORK, license);
                     if (form.ShowDialog() == DialogResult.OK)
                     {
+                        form.Dispose();
                         SetClientConnectButtonMode(ConnectButtonMode.MODE_TEST);
                     }
                     else
                     {
+                        form.Dispose();
                         return;
                     }
                 }
@@ -501,7 +507,10 @@ namespace melsarex.teamplayer3
                 }
                 else
                 {//Start the client if tested and no changes made (valid connection)
-                    StartClient();
+                    if (StartClient() == 0)
+                    {
+                        SetClientConnectButtonMode(ConnectButtonMode.MODE_CONNECT);
+                    }
                 }
             }
         }
@@ -544,6 +553,7 @@ namespace melsarex.teamplayer3
                 {
                     cbUsePassword.Checked = false;
                 }
+                passform.Dispose();
 
             }
         }
@@ -593,16 +603,23 @@ namespace melsarex.teamplayer3
 
         private void btnPreferences_Click_1(object sender, EventArgs e)
         {
-            // The dialog result is ignored here, so the tested state and button mode stay as they
-            // were.
+            // OK may have changed the server, so the connection must be tested again.
             ClientSettingsForm form = new ClientSettingsForm(clientproperties, ClientSettingsForm.TAB_NETWORK, license);
-            form.ShowDialog();
+            if (form.ShowDialog() == DialogResult.OK)
+            {
+                SetClientConnectButtonMode(ConnectButtonMode.MODE_TEST);
+            }
+            form.Dispose();
         }
 
         private void button1_Click_1(object sender, EventArgs e)
         {
             ClientSettingsForm form = new ClientSettingsForm(clientproperties, ClientSettingsForm.TAB_PREFERENCES, license);
-            form.ShowDialog();
+            if (form.ShowDialog() == DialogResult.OK)
+            {
+                SetClientConnectButtonMode(ConnectButtonMode.MODE_TEST);
+            }
+            form.Dispose();
         }
     }
 }
