@@ -22,8 +22,8 @@ namespace melsarex.teamplayer3
         private System.Windows.Forms.PictureBox pbTestConnection;
         private System.Windows.Forms.CheckBox cbUsePassword;
         private System.Windows.Forms.Panel panelGlobal;
-        private System.Windows.Forms.LinkLabel linkLabel1;
-        private System.Windows.Forms.Panel panel2;
+        private System.Windows.Forms.LinkLabel linkLabelWebsite;
+        private System.Windows.Forms.Panel panelLogo;
         private System.Windows.Forms.Label labelStatus;
         private System.Windows.Forms.TabControl tabControl;
         private System.Windows.Forms.TabPage tabPageLocal;
@@ -33,7 +33,7 @@ namespace melsarex.teamplayer3
         private System.Windows.Forms.Button btnHelp;
         private System.Windows.Forms.Button btnPreferences;
         private System.Windows.Forms.Button btnLocalPreferences;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label labelLocalStatus;
 
         private ClientProperties clientproperties;
         private Melsarex.SimpleLicense license;
@@ -51,7 +51,7 @@ namespace melsarex.teamplayer3
                 Text = Text + " - Trial";
             }
 
-            linkLabel1.Links.Add(0, 200, "www.vendor.example");
+            linkLabelWebsite.Links.Add(0, 200, "www.vendor.example");
             // The window opens in test mode, so the first click on the Plus tab always tests the
             // connection before it can start.
             SetClientConnectButtonMode(ConnectButtonMode.MODE_TEST);
@@ -95,12 +95,12 @@ namespace melsarex.teamplayer3
             this.panelGlobal = new System.Windows.Forms.Panel();
             this.btnPreferences = new System.Windows.Forms.Button();
             this.labelStatus = new System.Windows.Forms.Label();
-            this.panel2 = new System.Windows.Forms.Panel();
-            this.linkLabel1 = new System.Windows.Forms.LinkLabel();
+            this.panelLogo = new System.Windows.Forms.Panel();
+            this.linkLabelWebsite = new System.Windows.Forms.LinkLabel();
             this.tabControl = new System.Windows.Forms.TabControl();
             this.tabPageLocal = new System.Windows.Forms.TabPage();
             this.panelLocal = new System.Windows.Forms.Panel();
-            this.label1 = new System.Windows.Forms.Label();
+            this.labelLocalStatus = new System.Windows.Forms.Label();
             this.btnLocalPreferences = new System.Windows.Forms.Button();
             this.btnHelp = new System.Windows.Forms.Button();
             this.btnStopStart = new System.Windows.Forms.Button();
@@ -172,7 +172,7 @@ namespace melsarex.teamplayer3
             this.btnPreferences.TabIndex = 39;
             this.btnPreferences.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.btnPreferences.UseVisualStyleBackColor = true;
-            this.btnPreferences.Click += new System.EventHandler(this.btnPreferences_Click_1);
+            this.btnPreferences.Click += new System.EventHandler(this.btnPreferences_Click);
             // 
             // labelStatus
             // 
@@ -185,27 +185,27 @@ namespace melsarex.teamplayer3
             this.labelStatus.Text = "Please test connection";
             this.labelStatus.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
-            // panel2
+            // panelLogo
             // 
-            this.panel2.BackColor = System.Drawing.Color.Transparent;
-            this.panel2.BackgroundImage = Resources.AppLogo_TP3_localplus_83x83;
-            this.panel2.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
-            this.panel2.Location = new System.Drawing.Point(244, 6);
-            this.panel2.Name = "panel2";
-            this.panel2.Size = new System.Drawing.Size(83, 83);
-            this.panel2.TabIndex = 30;
+            this.panelLogo.BackColor = System.Drawing.Color.Transparent;
+            this.panelLogo.BackgroundImage = Resources.AppLogo_TP3_localplus_83x83;
+            this.panelLogo.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
+            this.panelLogo.Location = new System.Drawing.Point(244, 6);
+            this.panelLogo.Name = "panelLogo";
+            this.panelLogo.Size = new System.Drawing.Size(83, 83);
+            this.panelLogo.TabIndex = 30;
             // 
-            // linkLabel1
+            // linkLabelWebsite
             // 
-            this.linkLabel1.AutoSize = true;
-            this.linkLabel1.BackColor = System.Drawing.Color.Transparent;
-            this.linkLabel1.LinkColor = System.Drawing.Color.DimGray;
-            this.linkLabel1.Location = new System.Drawing.Point(240, 110);
-            this.linkLabel1.Name = "linkLabel1";
-            this.linkLabel1.Size = new System.Drawing.Size(91, 13);
-            this.linkLabel1.TabIndex = 29;
-            this.linkLabel1.TabStop = true;
-            this.linkLabel1.Text = "www.vendor.example";
+            this.linkLabelWebsite.AutoSize = true;
+            this.linkLabelWebsite.BackColor = System.Drawing.Color.Transparent;
+            this.linkLabelWebsite.LinkColor = System.Drawing.Color.DimGray;
+            this.linkLabelWebsite.Location = new System.Drawing.Point(240, 110);
+            this.linkLabelWebsite.Name = "linkLabelWebsite";
+            this.linkLabelWebsite.Size = new System.Drawing.Size(91, 13);
+            this.linkLabelWebsite.TabIndex = 29;
+            this.linkLabelWebsite.TabStop = true;
+            this.linkLabelWebsite.Text = "www.vendor.example";
             // 
             // tabControl
             // 
@@ -234,7 +234,7 @@ namespace melsarex.teamplayer3
             this.panelLocal.BackgroundImage = Resources.background_light;
             this.panelLocal.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             this.panelLocal.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.panelLocal.Controls.Add(this.label1);
+            this.panelLocal.Controls.Add(this.labelLocalStatus);
             this.panelLocal.Controls.Add(this.btnLocalPreferences);
             this.panelLocal.Controls.Add(this.btnHelp);
             this.panelLocal.Controls.Add(this.btnStopStart);
@@ -243,16 +243,16 @@ namespace melsarex.teamplayer3
             this.panelLocal.Size = new System.Drawing.Size(216, 85);
             this.panelLocal.TabIndex = 35;
             // 
-            // label1
+            // labelLocalStatus
             // 
-            this.label1.BackColor = System.Drawing.Color.White;
-            this.label1.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.label1.Location = new System.Drawing.Point(3, 59);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(208, 24);
-            this.label1.TabIndex = 41;
-            this.label1.Text = "Start local session";
-            this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.labelLocalStatus.BackColor = System.Drawing.Color.White;
+            this.labelLocalStatus.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.labelLocalStatus.Location = new System.Drawing.Point(3, 59);
+            this.labelLocalStatus.Name = "labelLocalStatus";
+            this.labelLocalStatus.Size = new System.Drawing.Size(208, 24);
+            this.labelLocalStatus.TabIndex = 41;
+            this.labelLocalStatus.Text = "Start local session";
+            this.labelLocalStatus.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // btnLocalPreferences
             // 
@@ -264,7 +264,7 @@ namespace melsarex.teamplayer3
             this.btnLocalPreferences.TabIndex = 40;
             this.btnLocalPreferences.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.btnLocalPreferences.UseVisualStyleBackColor = true;
-            this.btnLocalPreferences.Click += new System.EventHandler(this.button1_Click_1);
+            this.btnLocalPreferences.Click += new System.EventHandler(this.btnLocalPreferences_Click);
             // 
             // btnHelp
             // 
@@ -305,8 +305,8 @@ namespace melsarex.teamplayer3
             this.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             this.ClientSize = new System.Drawing.Size(335, 129);
             this.Controls.Add(this.tabControl);
-            this.Controls.Add(this.panel2);
-            this.Controls.Add(this.linkLabel1);
+            this.Controls.Add(this.panelLogo);
+            this.Controls.Add(this.linkLabelWebsite);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.MaximizeBox = false;
@@ -601,7 +601,7 @@ namespace melsarex.teamplayer3
             Process.Start(helpFilePath);
         }
 
-        private void btnPreferences_Click_1(object sender, EventArgs e)
+        private void btnPreferences_Click(object sender, EventArgs e)
         {
             // OK may have changed the server, so the connection must be tested again.
             ClientSettingsForm form = new ClientSettingsForm(clientproperties, ClientSettingsForm.TAB_NETWORK, license);
@@ -612,7 +612,7 @@ namespace melsarex.teamplayer3
             form.Dispose();
         }
 
-        private void button1_Click_1(object sender, EventArgs e)
+        private void btnLocalPreferences_Click(object sender, EventArgs e)
         {
             ClientSettingsForm form = new ClientSettingsForm(clientproperties, ClientSettingsForm.TAB_PREFERENCES, license);
             if (form.ShowDialog() == DialogResult.OK)
