@@ -1,5 +1,4 @@
 using System;
-using C = System.Console;
 using System.IO;
 
 namespace Melsarex

@@ -62,7 +62,7 @@ namespace Melsarex
         protected virtual void init()
         {
             x = y = 0;
-            dx = dx = 0;
+            dx = dy = 0;
             // Six slots, all starting UP because UP is the zero value.
             buttons = new ButtonStatus[6];
             Label = "";

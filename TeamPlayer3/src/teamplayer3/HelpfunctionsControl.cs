@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
-using Path = System.IO.Path;
 using System.Windows.Forms;
 
 using Melsarex;

@@ -420,7 +420,6 @@ namespace melsarex.teamplayer3
                 btnPreferences.Enabled = false;
 
                 btnStartStopClient.Text = "Stop";
-                btnPreferences.Enabled = false;
                 pbTestConnection.Image = Resources.connected;
                 labelStatus.Text = "Connected";
                 pbTestConnection.Visible = true;
@@ -445,10 +444,6 @@ namespace melsarex.teamplayer3
         /// </summary>
         public int StartClient()
         {
-            int flags = TeamShareWrapper.TEAMSHARE_FLAG_NONE;
-            flags = flags | TeamShareWrapper.TEAMSHARE_FLAG_CURSOR_COLOR;
-            flags = flags | TeamShareWrapper.TEAMSHARE_FLAG_CURSOR_TEXT;
-                                        
             TeamShareWrapper tswrapper = TeamShareWrapper.GetInstance();
             if (tswrapper.IsValidConnection)
             {
@@ -457,7 +452,7 @@ namespace melsarex.teamplayer3
                 SetClientConnectButtonMode(ConnectButtonMode.MODE_DISCONNECT);
                 return tswrapper.StartClient(clientproperties.ServerName,
                                               clientproperties.Port,
-                                              (Melsarex.TEAMSHARE_WARP_TYPE)TeamShareWrapper.TEAMSHARE_WARP_VERTICAL,
+                                              TeamShareWrapper.TEAMSHARE_WARP_VERTICAL,
                                               clientproperties.ClientFlags,
                                               cbUsePassword.Checked ? clientproperties.Password : "");
                
